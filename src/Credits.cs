@@ -24,7 +24,7 @@ namespace DataStream
 
         public Credits(ContentManager Content_Manager, EventHandler ScreenEvent) : base(ScreenEvent)
         {
-            Logo = Content_Manager.Load<Texture2D>("Graphics//Retrocade logo");
+            Logo = Content_Manager.Load<Texture2D>("Graphics//RetroCade logo");
             Blank = Content_Manager.Load<Texture2D>("Graphics//Blank");
             Font = Content_Manager.Load<SpriteFont>("Fonts//MainMenuLarge");
             CreditS = Content_Manager.Load<SpriteFont>("Fonts//Instructions");

@@ -8,7 +8,7 @@ using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
-using crescendo;
+using static DataStream.crescendo;
 
 namespace DataStream
 {
@@ -668,6 +668,7 @@ namespace DataStream
             }
             SPB.End();
             Graphics_Device.SetRenderTarget(null);
+            if (DrawPic != null) DrawPic.Dispose();
             DrawPic = RTarg;
             SPB.Dispose();
         }

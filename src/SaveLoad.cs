@@ -33,7 +33,7 @@ namespace DataStream
             : base(ScreenEvent)
         {
             Font = Content_Manager.Load<SpriteFont>("Fonts//MainMenuLarge");
-            Logo = Content_Manager.Load<Texture2D>("Graphics//TordaTro logo");
+            Logo = Content_Manager.Load<Texture2D>("Graphics//Tordatro logo");
         }
         public override void Update(GameTime theGameTime)
         {
@@ -149,7 +149,7 @@ namespace DataStream
 
                 XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
 
-                Stream File = Container.OpenFile(FilePath, FileMode.Create);
+                System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Create);
 
                 Silica.Serialize(File, Scores);
 
@@ -195,7 +195,7 @@ namespace DataStream
                     XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
 
                     // Read the data from the file.
-                    Stream File = Container.OpenFile(FilePath, FileMode.Open);
+                    System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Open);
 
                     Scores = (SaveFile)Silica.Deserialize(File);
 

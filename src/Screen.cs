@@ -10,8 +10,6 @@ using Microsoft.Xna.Framework.Media;
 using Microsoft.Xna.Framework.Storage;
 
 using Crescendo;
-using Crescendo.Utilities.Sound;
-using Crescendo.Utilities.FPSCounter;
 
 namespace DataStream
 {

@@ -34,7 +34,7 @@ namespace DataStream
             SoundEngine.Play(DataStream.crescendo.Music.Title,false);
             Graphics_Device = Grafx;
             DRANORIXSplash = Content_Manager.Load<Texture2D>("Graphics//RBGlogo");
-            Tordatro_Logo = Content_Manager.Load<Texture2D>("Graphics//TordaTro logo");
+            Tordatro_Logo = Content_Manager.Load<Texture2D>("Graphics//Tordatro logo");
             Text = Content_Manager.Load<SpriteFont>("Fonts//MainMenuLarge");
             Text2 = Content_Manager.Load<SpriteFont>("Fonts//GremlinsHuge");
             Alpha = 0;
@@ -132,6 +132,7 @@ namespace DataStream
             }
             SBatch.End();
             Graphics_Device.SetRenderTarget(null);
+            if (DrawPic != null) DrawPic.Dispose();
             DrawPic = r;
             SBatch.Dispose();
         }

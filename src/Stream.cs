@@ -13,7 +13,7 @@ namespace DataStream
     {
         public const int ObstacleWidth = 30;
         private const int PlayerSpeed = 5;
-        public const int MaxPosition = StartingScreen.Stream_Width - ObstacleWidth;
+        public const int MaxPosition = TitleScreen.Stream_Width - ObstacleWidth;
         private const int Stream_Height = 15;
         private const int Kill_Timing = 200;
 
@@ -80,20 +80,20 @@ namespace DataStream
             if (FlowType == (int)StreamType.Even2)
             {
                 Obstacles.Add(-ObstacleWidth);
-                Obstacles.Add(ObstacleWidth + (StartingScreen.Stream_Width - ObstacleWidth) / 2);
+                Obstacles.Add(ObstacleWidth + (TitleScreen.Stream_Width - ObstacleWidth) / 2);
             }
             if (FlowType == (int)StreamType.Even3)
             {
                 for (int I = 0; I < 3; I++)
                 {
-                    Obstacles.Add(-ObstacleWidth + ((StartingScreen.Stream_Width - ObstacleWidth) / 3) * I);
+                    Obstacles.Add(-ObstacleWidth + ((TitleScreen.Stream_Width - ObstacleWidth) / 3) * I);
                 }
             }
             if (FlowType == (int)StreamType.Even4)
             {
                 for (int I = 0; I < 4; I++)
                 {
-                    Obstacles.Add(-ObstacleWidth + ((StartingScreen.Stream_Width - ObstacleWidth) / 4) * I);
+                    Obstacles.Add(-ObstacleWidth + ((TitleScreen.Stream_Width - ObstacleWidth) / 4) * I);
                 }
             }
             if (FlowType == (int)StreamType.Clusters)
@@ -101,20 +101,20 @@ namespace DataStream
                 Obstacles.Add(-ObstacleWidth);
                 Obstacles.Add(0 * ObstacleWidth);
                 Obstacles.Add(1 * ObstacleWidth);
-                Obstacles.Add((StartingScreen.Stream_Width - ObstacleWidth) / 2 - ObstacleWidth);
-                Obstacles.Add((StartingScreen.Stream_Width - ObstacleWidth) / 2);
-                Obstacles.Add((StartingScreen.Stream_Width - ObstacleWidth) / 2 + ObstacleWidth);
+                Obstacles.Add((TitleScreen.Stream_Width - ObstacleWidth) / 2 - ObstacleWidth);
+                Obstacles.Add((TitleScreen.Stream_Width - ObstacleWidth) / 2);
+                Obstacles.Add((TitleScreen.Stream_Width - ObstacleWidth) / 2 + ObstacleWidth);
             }
             if (FlowType == (int)StreamType.HalfFull)
             {
-                for (int I = -ObstacleWidth; I < StartingScreen.Stream_Width; I += 126)
+                for (int I = -ObstacleWidth; I < TitleScreen.Stream_Width; I += 126)
                 {
                     Obstacles.Add(I);
                 }
             }
             if (FlowType == (int)StreamType.HalfClusters)
             {
-                for (int I = ObstacleWidth * 2; I < (StartingScreen.Stream_Width - ObstacleWidth) / 2; I += ObstacleWidth)
+                for (int I = ObstacleWidth * 2; I < (TitleScreen.Stream_Width - ObstacleWidth) / 2; I += ObstacleWidth)
                 {
                     Obstacles.Add(I);
                 }
@@ -168,9 +168,9 @@ namespace DataStream
 
                         if (Obstacles[I] < -ObstacleWidth)
                         {
-                            Obstacles[I] = StartingScreen.Stream_Width;
+                            Obstacles[I] = TitleScreen.Stream_Width;
                         }
-                        else if (Obstacles[I] > StartingScreen.Stream_Width)
+                        else if (Obstacles[I] > TitleScreen.Stream_Width)
                         {
                             Obstacles[I] = -ObstacleWidth;
                         }
@@ -188,9 +188,9 @@ namespace DataStream
                     {
                         PlayerPos = 0;
                     }
-                    else if (PlayerPos > StartingScreen.Stream_Width - ObstacleWidth)
+                    else if (PlayerPos > TitleScreen.Stream_Width - ObstacleWidth)
                     {
-                        PlayerPos = StartingScreen.Stream_Width - ObstacleWidth;
+                        PlayerPos = TitleScreen.Stream_Width - ObstacleWidth;
                     }
                 }
             }

@@ -33,6 +33,11 @@ namespace DataStream
         const int Menu_Max = 8;
 
         /// <summary>
+        /// This is the width in pixels of the play field that every Stream runs across.
+        /// </summary>
+        public const int Stream_Width = 1024;
+
+        /// <summary>
         /// This is the String that draws at the top and is aligned with the current selection.
         /// </summary>
         string Menu_String;
@@ -354,10 +359,11 @@ namespace DataStream
             //Change the RenderTarget back to default
             Graphics_Device.SetRenderTarget(null);
 
-            //Set DrawPic to Menu
+            //Set DrawPic to Menu, freeing the last frame's render target (never Blank)
+            if (DrawPic != Blank) DrawPic.Dispose();
             DrawPic = Menu;
 
-            // Only the SpriteBatch is disposed here. The render target lives on as DrawPic and is
+            // The SpriteBatch is disposed here. The new render target lives on as DrawPic and is
             // drawn by Draw.
             Canvas.Dispose();
         }
