@@ -10,6 +10,7 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Text.RegularExpressions;
 using System.Threading;
 using DataStream;
@@ -32,6 +33,8 @@ namespace DataStream.Tests
         static BlockingCollection<Player> Starts = new BlockingCollection<Player>();
         static Thread Loop = new Thread(() =>
         {
+            // Under GLX, Mesa crashes when a second game's window makes its context; EGL does not.
+            setenv("SDL_VIDEO_X11_FORCE_EGL", "1", 1);
             MethodInfo Main = typeof(Game1).Assembly.GetType("DataStream.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             foreach (Player Next in Starts.GetConsumingEnumerable())
             {
@@ -74,6 +77,9 @@ namespace DataStream.Tests
                 Until(() => Current == Get("Screen_Title"));
             }
         }
+
+        [DllImport("libc")]
+        static extern int setenv(string name, string value, int overwrite);
 
         public bool Ended { get { return Done.IsSet; } }
 
