@@ -151,7 +151,7 @@ namespace DataStream.Tests
             var Middle = Rows[Rows.Count(Row => Row.Count() == Rows[0].Count()) / 2];
             int[] Edges = Middle.OrderBy(X => X).ToArray();
             Run("xdotool", "mousemove " + (int.Parse(Box.Groups[4].Value) + (Edges[2 * button] + Edges[2 * button + 1]) / 2) + " " + (int.Parse(Box.Groups[5].Value) + Middle.Key) + " click 1");
-            Until(() => !Run("xwininfo", "-root -tree").Contains("\"" + title + "\""));
+            Until(() => !Run("xwininfo", "-root -tree").Contains(Box.Groups[1].Value + " "));
             Run("xdotool", "mousemove 640 400");
             Thread.Sleep(300);
         }
