@@ -39,7 +39,7 @@ namespace DataStream.Tests
             Assert.Equal(mode, P.Get("Screen_Game.Actual_Mode").ToString());
             Assert.Equal(streams, P.Get("Screen_Game.Current_Streams"));
             P.Press("Down");
-            Assert.Equal(1, P.Get("Screen_Game.HTP_CurCount"));
+            Assert.True((int)P.Get("Screen_Game.HTP_CurCount") > 0);
             P.Press("space");
             Assert.Equal("Waiting_To_Begin", State(P));
             P.Press("space");

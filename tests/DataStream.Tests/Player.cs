@@ -33,8 +33,14 @@ namespace DataStream.Tests
         static BlockingCollection<Player> Starts = new BlockingCollection<Player>();
         static Thread Loop = new Thread(() =>
         {
-            // Under GLX, Mesa crashes when a second game's window makes its context; EGL does not.
+            // MonoGame keeps its OpenGL entry points across games while SDL unloads the GL
+            // libraries when a game ends: keeping them loaded lets the next game run. Under GLX
+            // Mesa still crashes making a second game's context; under EGL it does not.
             setenv("SDL_VIDEO_X11_FORCE_EGL", "1", 1);
+            foreach (string Library in new[] { "libEGL.so.1", "libGL.so.1", "libEGL_mesa.so.0", "libglapi.so.0", "/usr/lib/x86_64-linux-gnu/dri/swrast_dri.so" })
+            {
+                NativeLibrary.TryLoad(Library, out _);
+            }
             MethodInfo Main = typeof(Game1).Assembly.GetType("DataStream.Program").GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static);
             foreach (Player Next in Starts.GetConsumingEnumerable())
             {
@@ -65,6 +71,9 @@ namespace DataStream.Tests
             }
             Starts.Add(this);
             Until(() => (Game = (Game1)typeof(Microsoft.Xna.Framework.Game).GetProperty("Instance", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)) != null && Get("Screen_Current") != null);
+            Until(() => Run("xwininfo", "-root -tree").Contains("1280x720"));
+            int Drawn = (int)Get("Background_BaseY");
+            Until(() => (int)Get("Background_BaseY") != Drawn);
             Run("xdotool", "mousemove 640 400");
             if (toTitle)
             {
