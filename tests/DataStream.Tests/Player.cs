@@ -160,7 +160,12 @@ namespace DataStream.Tests
             var Middle = Rows[Rows.Count(Row => Row.Count() == Rows[0].Count()) / 2];
             int[] Edges = Middle.OrderBy(X => X).ToArray();
             Run("xdotool", "mousemove " + (int.Parse(Box.Groups[4].Value) + (Edges[2 * button] + Edges[2 * button + 1]) / 2) + " " + (int.Parse(Box.Groups[5].Value) + Middle.Key) + " click 1");
-            Until(() => !Run("xwininfo", "-root -tree").Contains(Box.Groups[1].Value + " "));
+            // The next box may come up at once under the same window id and title.
+            Stopwatch Clock = Stopwatch.StartNew();
+            while (Run("xwininfo", "-root -tree").Contains(Box.Value) && Clock.ElapsedMilliseconds < 2000)
+            {
+                Thread.Sleep(50);
+            }
             Run("xdotool", "mousemove 640 400");
             Thread.Sleep(300);
         }
@@ -181,6 +186,10 @@ namespace DataStream.Tests
             {
                 Game.Exit();
                 Done.Wait(20000);
+            }
+            foreach (Match Box in Regex.Matches(Run("xwininfo", "-root -tree"), "(0x[0-9a-f]+) \"[^\"]*\": \\(\\)"))
+            {
+                Run("xkill", "-id " + Box.Groups[1].Value);
             }
         }
     }
