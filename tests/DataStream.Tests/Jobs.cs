@@ -1,4 +1,5 @@
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Xml.Serialization;
 using Xunit;
@@ -20,7 +21,7 @@ namespace DataStream.Tests
         /// </summary>
         static void Pick(Player P, int option)
         {
-            for (int Loop = 0; Loop < option; Loop++)
+            while ((int)P.Get("Screen_Title.Menu_Selection") != option)
             {
                 P.Press("Down");
             }
@@ -61,6 +62,18 @@ namespace DataStream.Tests
             }
             Thread.Sleep(500);
             P.Press("space");
+        }
+
+        /// <summary>
+        /// The names of the cues the sound engine is playing now.
+        /// </summary>
+        static string[] Cues(Player P)
+        {
+            object Engine = P.Get("Screen_Title.SoundEngine.Audio_Engine");
+            lock (Player.Field(Engine, "UpdateLock"))
+            {
+                return ((System.Collections.Generic.List<Microsoft.Xna.Framework.Audio.Cue>)Player.Field(Engine, "ActiveCues")).Select(Cue => Cue.Name).ToArray();
+            }
         }
 
         static void Save(string saves, SaveFile file)
@@ -217,8 +230,13 @@ namespace DataStream.Tests
             {
                 Play(P, 1, "Arcade", 3);
                 Assert.Equal(3, P.Get("Screen_Game.Error_Death"));
-                P.Press("Up", 1000);
+                // One stream up however long Up is held, with its effect.
+                Player.Run("xdotool", "keydown Up");
+                Player.Until(() => Cues(P).Contains("Arcade_ChangeStream"), 5);
                 Assert.Equal(1, P.Get("Screen_Game.Player_Stream"));
+                Thread.Sleep(1000);
+                Player.Run("xdotool", "keyup Up");
+                Assert.True((int)P.Get("Screen_Game.Player_Stream") <= 1);
             }
         }
 
@@ -227,6 +245,10 @@ namespace DataStream.Tests
         {
             using (Player P = new Player())
             {
+                Pick(P, 2);
+                Player.Until(() => P.Current == P.Get("Screen_Game"));
+                P.Press("Escape");
+                Player.Until(() => P.Current == P.Get("Screen_Title"));
                 Play(P, 2, "Corruption", 3);
                 Assert.Equal(10, P.Get("Screen_Game.Error_Death"));
                 Assert.Equal(Microsoft.Xna.Framework.Color.White, P.Get("Screen_Game.Colour_Player"));
