@@ -33,22 +33,22 @@ namespace Crescendo
 
         #region Set up
 
-        public void AddKeyboardInput(string theAction, Keys theKey, bool isFreshPressOnly)
+        public void AddKeyboardInput(string theAction, Keys theKey, bool theFreshPressOnly)
         {
             if (!Keyboard_Inputs.ContainsKey(theAction))
             {
                 Keyboard_Inputs.Add(theAction, new List<KeyValuePair<Keys, bool>>());
             }
-            Keyboard_Inputs[theAction].Add(new KeyValuePair<Keys, bool>(theKey, isFreshPressOnly));
+            Keyboard_Inputs[theAction].Add(new KeyValuePair<Keys, bool>(theKey, theFreshPressOnly));
         }
 
-        public void AddGamePadInput(string theAction, Buttons theButton, bool isFreshPressOnly)
+        public void AddGamePadInput(string theAction, Buttons theButton, bool theFreshPressOnly)
         {
             if (!GamePad_Inputs.ContainsKey(theAction))
             {
                 GamePad_Inputs.Add(theAction, new List<KeyValuePair<Buttons, bool>>());
             }
-            GamePad_Inputs[theAction].Add(new KeyValuePair<Buttons, bool>(theButton, isFreshPressOnly));
+            GamePad_Inputs[theAction].Add(new KeyValuePair<Buttons, bool>(theButton, theFreshPressOnly));
         }
 
         #endregion
