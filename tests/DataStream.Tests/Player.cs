@@ -170,14 +170,20 @@ namespace DataStream.Tests
             Thread.Sleep(300);
         }
 
+        /// <summary>
+        /// Runs a command and gives what it printed. The output goes through a file: a dialog box
+        /// forked from the game meanwhile would hold a pipe open, and reading it would never end.
+        /// </summary>
         public static string Run(string command, string arguments)
         {
-            using (Process P = Process.Start(new ProcessStartInfo(command, arguments) { RedirectStandardOutput = true }))
+            string Output = Path.GetTempFileName();
+            using (Process P = Process.Start("sh", new[] { "-c", command + " " + arguments + " > " + Output }))
             {
-                string Output = P.StandardOutput.ReadToEnd();
                 P.WaitForExit();
-                return Output;
             }
+            string Text = File.ReadAllText(Output);
+            File.Delete(Output);
+            return Text;
         }
 
         public void Dispose()
