@@ -21,7 +21,7 @@ namespace DataStream.Tests
         /// </summary>
         static void Pick(Player P, int option)
         {
-            while ((int)P.Get("Screen_Title.Menu_Selection") != option)
+            for (int Loop = 0; Loop < 9 && (int)P.Get("Screen_Title.Menu_Selection") != option; Loop++)
             {
                 P.Press("Down");
             }
@@ -56,10 +56,11 @@ namespace DataStream.Tests
         {
             Play(P, 4, "Glitcher", 12);
             typeof(GameScreen).GetField("score").SetValue(P.Get("Screen_Game"), score);
-            while (State(P) != "GameOver")
+            for (int Loop = 0; Loop < 100 && State(P) != "GameOver"; Loop++)
             {
                 P.Press("Up", 200);
             }
+            Assert.Equal("GameOver", State(P));
             Thread.Sleep(500);
             P.Press("space");
         }
