@@ -92,7 +92,7 @@ namespace Microsoft.Xna.Framework.GamerServices
             lock (Pending)
             {
                 Finished = Pending.FindAll(Result => Result.IsCompleted);
-                Pending.RemoveAll(Result => Result.IsCompleted);
+                Pending.RemoveAll(Finished.Contains);
             }
             foreach (GuideResult Result in Finished)
             {
