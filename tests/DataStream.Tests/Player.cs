@@ -171,20 +171,21 @@ namespace DataStream.Tests
         }
 
         /// <summary>
-        /// Runs a command and gives what it printed. The output goes through a file: a dialog box
-        /// forked from the game meanwhile would hold a pipe open, and reading it would never end.
+        /// Runs a command and gives what it printed. It goes through libc's system and a file,
+        /// not a Process and a pipe: a dialog box forked from the game meanwhile would hold the
+        /// pipe open, and the runtime can miss the command's end while such a fork is alive.
         /// </summary>
         public static string Run(string command, string arguments)
         {
             string Output = Path.GetTempFileName();
-            using (Process P = Process.Start("sh", new[] { "-c", command + " " + arguments + " > " + Output }))
-            {
-                P.WaitForExit();
-            }
+            system(command + " " + arguments + " > " + Output);
             string Text = File.ReadAllText(Output);
             File.Delete(Output);
             return Text;
         }
+
+        [DllImport("libc")]
+        static extern int system(string command);
 
         public void Dispose()
         {
