@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Linq;
 using System.Threading;
@@ -231,13 +232,18 @@ namespace DataStream.Tests
             {
                 Play(P, 1, "Arcade", 3);
                 Assert.Equal(3, P.Get("Screen_Game.Error_Death"));
-                // One stream up however long Up is held, with its effect.
+                // One stream up however long Up is held, with its effect. A block on the new
+                // stream may send the player straight back to the bottom one.
                 Player.Run("xdotool", "keydown Up");
                 Player.Until(() => Cues(P).Contains("Arcade_ChangeStream"), 5);
-                Assert.Equal(1, P.Get("Screen_Game.Player_Stream"));
-                Thread.Sleep(1000);
+                int Highest = 0;
+                for (int Loop = 0; Loop < 20; Loop++)
+                {
+                    Highest = Math.Max(Highest, (int)P.Get("Screen_Game.Player_Stream"));
+                    Thread.Sleep(50);
+                }
                 Player.Run("xdotool", "keyup Up");
-                Assert.True((int)P.Get("Screen_Game.Player_Stream") <= 1);
+                Assert.True(Highest <= 1);
             }
         }
 
