@@ -175,12 +175,7 @@ namespace DataStream.Tests
             string Blocker = Path.GetTempFileName();
             using (Player P = new Player(false, Path.Combine(Blocker, "saves")))
             {
-                P.Press("space", 100);
-                Player.Until(() => P.Current != P.Get("Screen_Splash"));
-                if (P.Current == P.Get("Screen_Controller"))
-                {
-                    P.Press("space");
-                }
+                P.PassStart();
                 P.Answer("Device Not Selected", 0);
                 P.Answer("Device Not Selected", 1);
                 P.Answer("Saving Disabled", 0);

@@ -77,13 +77,22 @@ namespace DataStream.Tests
             Run("xdotool", "mousemove 640 400");
             if (toTitle)
             {
-                Press("space");
-                Until(() => Current != Get("Screen_Splash"));
-                if (Current == Get("Screen_Controller"))
-                {
-                    Press("space");
-                }
+                PassStart();
                 Until(() => Current == Get("Screen_Title"));
+            }
+        }
+
+        /// <summary>
+        /// Skips the splash with Space and, unless that same press also passed it, presses Space
+        /// on the press-A screen.
+        /// </summary>
+        public void PassStart()
+        {
+            Press("space", 100);
+            Until(() => Current != Get("Screen_Splash"));
+            if (Current == Get("Screen_Controller"))
+            {
+                Press("space");
             }
         }
 
