@@ -637,7 +637,7 @@ namespace DataStream
             {
                 ydiff += (int)Streams[i].StreamHeight;
             }
-            RenderTarget2D RTarg = new RenderTarget2D(Graphics_Device, 1024, ydiff, true, Microsoft.Xna.Framework.Graphics.SurfaceFormat.Alpha8, Microsoft.Xna.Framework.Graphics.DepthFormat.Depth24);
+            RenderTarget2D RTarg = new RenderTarget2D(Graphics_Device, 1024, ydiff, true, Microsoft.Xna.Framework.Graphics.SurfaceFormat.Color, Microsoft.Xna.Framework.Graphics.DepthFormat.Depth24);
             Graphics_Device.SetRenderTarget(RTarg);
             SpriteBatch SPB = new SpriteBatch(Graphics_Device);
             Graphics_Device.Clear(Color.Transparent);
@@ -1862,7 +1862,7 @@ namespace DataStream
         {
             if ((Game_Mode == GameMode.ArcadeEasy) || (Game_Mode == GameMode.Arcade) || (Game_Mode == GameMode.Corruption))
             {
-                int stream = RND.Next(1, Current_Streams);
+                int stream = RND.Next(1, Current_Streams + 1);
                 if (Game_Mode == GameMode.FlowRider && stream == Current_Streams)
                 {
                     stream = 2;
@@ -1991,7 +1991,8 @@ namespace DataStream
                     Error_Override = 0;
 
                     //special stream
-                    Current_Streams++;
+                    if (Current_Streams < Const_MaxStreams)
+                        Current_Streams++;
                     Streams[Current_Streams] = new Stream(0, 0, Error_Death);
                     Streams[Current_Streams].Flow = 0;
                     Colour_Stream(Current_Streams);
@@ -2629,7 +2630,7 @@ namespace DataStream
             }
             catch
             {
-
+                Name = null;
                 string Title = "Save?";
                 string Text = "Would you like to save these high scores?";
                 string[] Buttons = { "Yes", "No" };

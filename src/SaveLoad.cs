@@ -131,7 +131,7 @@ namespace DataStream
         private void Save()
         {
             //Check for bad storage device
-            if (SaveDevice.IsConnected && SaveDevice != null)
+            if (SaveDevice != null && SaveDevice.IsConnected)
             {
                 //Open a Storage Container
                 IAsyncResult Handle = SaveDevice.BeginOpenContainer("Tordatro_DataStream", null, null);
@@ -149,13 +149,25 @@ namespace DataStream
 
                 XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
 
-                System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Create);
-
-                Silica.Serialize(File, Scores);
-
-                File.Close();
-                // Dispose the container, to commit changes.
-                Container.Dispose();
+                try
+                {
+                    // The using block closes the file even when it cannot be written.
+                    using (System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Create))
+                    {
+                        Silica.Serialize(File, Scores);
+                    }
+                }
+                catch
+                {
+                    //Prompt Retry Message
+                    AddToGuideQueue("Saving...", "Save Failed!!!", new string[] { "Select New Device", "Disable Saving" }, 0, MessageBoxIcon.Error, Retry);
+                    return;
+                }
+                finally
+                {
+                    // Dispose the container, to commit changes.
+                    Container.Dispose();
+                }
 
                 //Prompt Completed Message
                 string Title = "Saving...";
@@ -175,7 +187,7 @@ namespace DataStream
         private void Load()
         {
             //Check for bad storage device
-            if (SaveDevice.IsConnected && SaveDevice != null)
+            if (SaveDevice != null && SaveDevice.IsConnected)
             {
                 //Open a Storage Container
                 IAsyncResult Handle = SaveDevice.BeginOpenContainer("Tordatro_DataStream", null, null);
@@ -190,19 +202,30 @@ namespace DataStream
 
                 string FilePath = "Scores.sav";
 
-                if (Container.FileExists(FilePath))
+                try
                 {
-                    XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
+                    if (Container.FileExists(FilePath))
+                    {
+                        XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
 
-                    // Read the data from the file.
-                    System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Open);
-
-                    Scores = (SaveFile)Silica.Deserialize(File);
-
-                    File.Close();
+                        // Read the data from the file. The using block closes it even when it cannot be read.
+                        using (System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Open))
+                        {
+                            Scores = (SaveFile)Silica.Deserialize(File);
+                        }
+                    }
                 }
-                // Dispose the container.
-                Container.Dispose();
+                catch
+                {
+                    //Prompt Retry Message
+                    AddToGuideQueue("Loading...", "Load Failed!!!", new string[] { "Select New Device", "Disable Saving" }, 0, MessageBoxIcon.Error, Retry);
+                    return;
+                }
+                finally
+                {
+                    // Dispose the container.
+                    Container.Dispose();
+                }
                 //Tell the Screen Done
                 ScreenEvent(this, new EventArgs());
 

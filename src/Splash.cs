@@ -110,7 +110,7 @@ namespace DataStream
         }
         private void PreDraw()
         {
-            RenderTarget2D r = new RenderTarget2D(Graphics_Device, 1024, 576, true, SurfaceFormat.Alpha8, DepthFormat.Depth24); 
+            RenderTarget2D r = new RenderTarget2D(Graphics_Device, 1024, 576, true, SurfaceFormat.Color, DepthFormat.Depth24); 
             Graphics_Device.SetRenderTarget(r);
             SpriteBatch SBatch = new SpriteBatch(Graphics_Device);
             Graphics_Device.Clear(Color.Transparent);

@@ -283,7 +283,7 @@ namespace DataStream
                 1024,
                 576,
                 true,
-                SurfaceFormat.Alpha8,
+                SurfaceFormat.Color,
                 DepthFormat.Depth24);
 
             //Set the RenderTarget to Menu

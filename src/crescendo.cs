@@ -95,13 +95,17 @@ namespace DataStream
             {
                 // With Immediate false the old cue is not stopped here. It keeps playing to its
                 // own end while BGM points at the new cue.
-                if (Immediate == true)
+                if (Immediate == true && BGM != null)
                 {
                     BGM.Stop(AudioStopOptions.Immediate);
                 }
                 CurrentTrack = NewTrack;
-                BGM = Sound_Bank.GetCue(MusicName(NewTrack));
-                BGM.Play();
+                // Music.blank has no cue, so no new track starts.
+                if (NewTrack != Music.blank)
+                {
+                    BGM = Sound_Bank.GetCue(MusicName(NewTrack));
+                    BGM.Play();
+                }
             }
         }
 

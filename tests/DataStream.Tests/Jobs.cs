@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Xml.Serialization;
 using Xunit;
@@ -78,6 +79,16 @@ namespace DataStream.Tests
             }
         }
 
+        /// <summary>
+        /// A screen's render target is freed once the next frame's replaces it.
+        /// </summary>
+        static void FreesLastFrame(Player P, string screen)
+        {
+            var Frame = (Microsoft.Xna.Framework.Graphics.Texture2D)P.Get(screen + ".DrawPic");
+            Player.Until(() => P.Get(screen + ".DrawPic") != Frame);
+            Assert.True(Frame.IsDisposed);
+        }
+
         static void Save(string saves, SaveFile file)
         {
             Directory.CreateDirectory(Path.Combine(saves, "Tordatro_DataStream"));
@@ -115,6 +126,7 @@ namespace DataStream.Tests
             {
                 Player.Until(() => (int)P.Get("Screen_Splash.Alpha") > 20);
                 Assert.Equal("FadeIn_DRANORIX", P.Get("Screen_Splash.Epoch").ToString());
+                FreesLastFrame(P, "Screen_Splash");
                 P.Press("space", 100);
                 Player.Until(() => P.Current != P.Get("Screen_Splash"));
                 Assert.Equal("Hold_Retro", P.Get("Screen_Splash.Epoch").ToString());
@@ -176,11 +188,27 @@ namespace DataStream.Tests
             using (Player P = new Player(false, Path.Combine(Blocker, "saves")))
             {
                 P.PassStart();
-                P.Answer("Device Not Selected", 0);
-                P.Answer("Device Not Selected", 1);
+                P.Answer("Loading...", 0);
+                P.Answer("Loading...", 1);
                 P.Answer("Saving Disabled", 0);
                 Player.Until(() => P.Current == P.Get("Screen_Title"));
                 Assert.Equal("Loading", P.Get("Screen_Save.Text"));
+            }
+        }
+
+        [Fact]
+        public void Load_UnreadableFileOffersRetryAndKeepsTheFreshTable()
+        {
+            string Saves = Directory.CreateTempSubdirectory("saves").FullName;
+            Directory.CreateDirectory(Path.Combine(Saves, "Tordatro_DataStream"));
+            File.WriteAllText(Path.Combine(Saves, "Tordatro_DataStream", "Scores.sav"), "<SaveFile><Scores_0>");
+            using (Player P = new Player(false, Saves))
+            {
+                P.PassStart();
+                P.Answer("Loading...", 1);
+                P.Answer("Saving Disabled", 0);
+                Player.Until(() => P.Current == P.Get("Screen_Title"));
+                Assert.Equal("DRANORIX Entertainment", ((SaveFile)P.Get("Screen_Title.Scores")).Names_1[0]);
             }
         }
 
@@ -193,6 +221,7 @@ namespace DataStream.Tests
                 Assert.Equal(8, P.Get("Screen_Title.Menu_Selection"));
                 P.Press("Down");
                 Assert.Equal(0, P.Get("Screen_Title.Menu_Selection"));
+                FreesLastFrame(P, "Screen_Title");
                 P.Press("Down", 1500);
                 Assert.Equal(1, P.Get("Screen_Title.Menu_Selection"));
                 P.Press("Up");
@@ -217,6 +246,7 @@ namespace DataStream.Tests
                 float Start = Lane.PlayerPos;
                 P.Press("Right", 1000);
                 Assert.True(Lane.PlayerPos > Start + 30);
+                FreesLastFrame(P, "Screen_Game");
             }
         }
 
@@ -294,6 +324,17 @@ namespace DataStream.Tests
                 P.Press("space");
                 P.Answer("Really Quit?", 1);
                 Assert.Equal("Paused", State(P));
+                // Fifteen sectors won while the box holds the game: a stream each, up to the last slot.
+                P.Press("space");
+                Player.Until(() => Microsoft.Xna.Framework.GamerServices.Guide.IsVisible);
+                MethodInfo NewWave = typeof(GameScreen).GetMethod("NewWave", BindingFlags.Instance | BindingFlags.NonPublic);
+                for (int Loop = 0; Loop < 15; Loop++)
+                {
+                    NewWave.Invoke(P.Get("Screen_Game"), null);
+                }
+                P.Answer("Really Quit?", 1);
+                Player.Until(() => State(P) == "Playing");
+                Assert.Equal(20, P.Get("Screen_Game.Current_Streams"));
             }
         }
 
@@ -343,6 +384,22 @@ namespace DataStream.Tests
                 Assert.Equal(500, Saved(P).Scores_4[0]);
                 P.Press("Escape");
                 Player.Until(() => P.Current == P.Get("Screen_Title"));
+            }
+        }
+
+        [Fact]
+        public void GameOver_AFailedSaveOffersRetryAndShowsTheTable()
+        {
+            string Saves = Directory.CreateTempSubdirectory("saves").FullName;
+            Directory.CreateDirectory(Path.Combine(Saves, "Tordatro_DataStream", "Scores.sav"));
+            using (Player P = new Player(true, Saves, "Alice\n"))
+            {
+                LoseGlitcher(P, 500);
+                P.Answer("Save?", 0);
+                P.Answer("Saving...", 1);
+                P.Answer("Saving Disabled", 0);
+                Player.Until(() => P.Current == P.Get("Screen_HS"));
+                Assert.Equal("Alice", ((string[])P.Get("Screen_HS.Name"))[0]);
             }
         }
 

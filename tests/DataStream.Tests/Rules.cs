@@ -157,6 +157,10 @@ namespace DataStream.Tests
         public void Crescendo_DoesNotRestartTheCurrentTrack()
         {
             crescendo Sound = new crescendo();
+            // An immediate first track has no track before it to stop; blank starts no cue.
+            Sound.Play(crescendo.Music.GameOver, true);
+            Sound.Play(crescendo.Music.blank, true);
+            Assert.True(((Microsoft.Xna.Framework.Audio.Cue)Player.Field(Sound, "BGM")).IsStopped);
             Sound.Play(crescendo.Music.Title, false);
             object First = Player.Field(Sound, "BGM");
             Sound.Play(crescendo.Music.Title, true);
