@@ -814,7 +814,7 @@ namespace DataStream
                             //Allow the chance of getting a stream to complete the current stream you're dealing with
                             if (Special_Channel != 0 && Do_Special == true)
                             {
-                                Special_Timer -= theGameTime.ElapsedGameTime.Seconds;
+                                Special_Timer -= (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
                                 //SaveStream for given routes
                                 if (Player_Stream == Special_Channel)
@@ -845,7 +845,7 @@ namespace DataStream
                             {
                                 if (Special_Channel != 0 && Do_Special == true)
                                 {
-                                    Special_Timer -= theGameTime.ElapsedGameTime.Seconds;
+                                    Special_Timer -= (float)theGameTime.ElapsedGameTime.TotalSeconds;
 
                                     //SaveStream for given routes
                                     if (Player_Stream == Special_Channel && Game_Mode != GameMode.FlowRider)
