@@ -19,7 +19,7 @@ namespace DataStream
     class Credits : Screen
     {
         Texture2D Logo, Blank;
-        SpriteFont Font, CreditS;
+        SpriteFont Font, CreditFont;
         
 
         public Credits(ContentManager Content_Manager, EventHandler ScreenEvent) : base(ScreenEvent)
@@ -27,7 +27,7 @@ namespace DataStream
             Logo = Content_Manager.Load<Texture2D>("Graphics//RetroCade logo");
             Blank = Content_Manager.Load<Texture2D>("Graphics//Blank");
             Font = Content_Manager.Load<SpriteFont>("Fonts//MainMenuLarge");
-            CreditS = Content_Manager.Load<SpriteFont>("Fonts//Instructions");
+            CreditFont = Content_Manager.Load<SpriteFont>("Fonts//Instructions");
 
             // All six bindings share the action name "Quit", so A, B, Start, Enter, Space or
             // Escape each leaves the screen.
@@ -165,52 +165,52 @@ namespace DataStream
                     // approach the text, and the final copy at offset 0 uses CreditColor. Each
                     // copy is centred on 640 plus its offset by subtracting half the measured
                     // width.
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(648 - CreditS.MeasureString(CreditString).X / 2, 208 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(648 - CreditFont.MeasureString(CreditString).X / 2, 208 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.Black);
 
                     // Rows are spaced by half the height of "|", so row i sits at 200 + i·h/2. If
                     // "|" measures 40 px, row 3 lands at y 260.
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(647 - CreditS.MeasureString(CreditString).X / 2, 207 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(647 - CreditFont.MeasureString(CreditString).X / 2, 207 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.Black);
 
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(646 - CreditS.MeasureString(CreditString).X / 2, 206 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(646 - CreditFont.MeasureString(CreditString).X / 2, 206 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.DarkSlateGray);
 
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(645 - CreditS.MeasureString(CreditString).X / 2, 205 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(645 - CreditFont.MeasureString(CreditString).X / 2, 205 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.DarkSlateGray);
 
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(644 - CreditS.MeasureString(CreditString).X / 2, 204 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(644 - CreditFont.MeasureString(CreditString).X / 2, 204 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.Gray);
 
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(643 - CreditS.MeasureString(CreditString).X / 2, 203 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(643 - CreditFont.MeasureString(CreditString).X / 2, 203 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.Gray);
 
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(642 - CreditS.MeasureString(CreditString).X / 2, 202 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(642 - CreditFont.MeasureString(CreditString).X / 2, 202 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.LightGray);
 
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(641 - CreditS.MeasureString(CreditString).X / 2, 201 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(641 - CreditFont.MeasureString(CreditString).X / 2, 201 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , Color.LightGray);
 
                     // This is the visible text, drawn last so it covers all eight shadow copies.
-                    SBatch.DrawString(CreditS
+                    SBatch.DrawString(CreditFont
                         , CreditString
-                        , new Vector2(640 - CreditS.MeasureString(CreditString).X / 2, 200 + (CreditS.MeasureString("|").Y / 2) * i)
+                        , new Vector2(640 - CreditFont.MeasureString(CreditString).X / 2, 200 + (CreditFont.MeasureString("|").Y / 2) * i)
                         , CreditColor);
                 }
         }

@@ -1606,12 +1606,12 @@ namespace DataStream
                     for (int i = 1; i <= Current_Streams; i++)
                     {
                         float flow = RND.Next(-4, 4);
-                        int height = RND.Next(1, 7);
+                        int type = RND.Next(1, 7);
                         while (flow == Streams[i - 1].Flow)
                         {
                             flow = RND.Next(-4, 4);
                         }
-                        Streams[i] = new Stream(flow, height, Error_Death);
+                        Streams[i] = new Stream(flow, type, Error_Death);
                         Colour_Stream(i);
                     }
                     break;
@@ -1641,12 +1641,12 @@ namespace DataStream
                     for (int i = 1; i <= Current_Streams; i++)
                     {
                         float flow = RND.Next(-4, 4);
-                        int height = RND.Next(1, 7);
+                        int type = RND.Next(1, 7);
                         while (flow == Streams[i - 1].Flow)
                         {
                             flow = RND.Next(-4, 4);
                         }
-                        Streams[i] = new Stream(flow, height, Error_Death);
+                        Streams[i] = new Stream(flow, type, Error_Death);
                         Colour_Stream(i);
                     }
                     break;
@@ -1677,12 +1677,12 @@ namespace DataStream
                     for (int i = 1; i <= Current_Streams; i++)
                     {
                         float flow = WayRND.Next(-4, 4);
-                        int height = WayRND.Next(1, 7);
+                        int type = WayRND.Next(1, 7);
                         while (flow == Streams[i - 1].Flow)
                         {
                             flow = WayRND.Next(-4, 4);
                         }
-                        Streams[i] = new Stream(flow, height, Error_Death);
+                        Streams[i] = new Stream(flow, type, Error_Death);
                         Colour_Stream(i);
                     }
                     break;
@@ -1713,12 +1713,12 @@ namespace DataStream
                     for (int i = 1; i <= Current_Streams; i++)
                     {
                         float flow = WayRND.Next(-4, 4);
-                        int height = WayRND.Next(1, 7);
+                        int type = WayRND.Next(1, 7);
                         while (flow == Streams[i - 1].Flow)
                         {
                             flow = WayRND.Next(-4, 4);
                         }
-                        Streams[i] = new Stream(flow, height, Error_Death);
+                        Streams[i] = new Stream(flow, type, Error_Death);
                         Colour_Stream(i);
                     }
                     AddError();
@@ -1749,12 +1749,12 @@ namespace DataStream
                     for (int i = 1; i <= Current_Streams; i++)
                     {
                         float flow = WayRND.Next(-4, 4);
-                        int height = WayRND.Next(1, 7);
+                        int type = WayRND.Next(1, 7);
                         while (flow == Streams[i - 1].Flow)
                         {
                             flow = WayRND.Next(-4, 4);
                         }
-                        Streams[i] = new Stream(flow, height, Error_Death);
+                        Streams[i] = new Stream(flow, type, Error_Death);
                         Colour_Stream(i);
 
                     }
@@ -1834,24 +1834,24 @@ namespace DataStream
                 System.Random RND = new Random();
 
                 float flow = RND.Next(-4, 4);
-                int height = RND.Next(1, 7);
+                int type = RND.Next(1, 7);
                 while (flow == Streams[Current_Streams - 1].Flow)
                 {
                     flow = RND.Next(-4, 4);
                 }
-                Streams[Current_Streams] = new Stream(flow, height, Error_Death);
+                Streams[Current_Streams] = new Stream(flow, type, Error_Death);
                 Colour_Stream(Current_Streams);
             }
             else
             {
                 Current_Streams++;
                 float flow = WayRND.Next(-4, 4);
-                int height = WayRND.Next(1, 7);
+                int type = WayRND.Next(1, 7);
                 while (flow == Streams[Current_Streams - 1].Flow)
                 {
                     flow = WayRND.Next(-4, 4);
                 }
-                Streams[Current_Streams] = new Stream(flow, height, Error_Death);
+                Streams[Current_Streams] = new Stream(flow, type, Error_Death);
                 Colour_Stream(Current_Streams);
             }
         }
@@ -1870,16 +1870,16 @@ namespace DataStream
 
                 for (int i = 0; i < 10; i++)
                 {
-                    bool Add = false;
+                    bool TooClose = false;
                     int NewError = RND.Next(90, 1024 - 120);
-                    foreach (int TestP in Streams[stream].Errors)
+                    foreach (int OldError in Streams[stream].Errors)
                     {
-                        if ((NewError > (TestP - 30)) && (NewError < (TestP + 30)))
+                        if ((NewError > (OldError - 30)) && (NewError < (OldError + 30)))
                         {
-                            Add = true;
+                            TooClose = true;
                         }
                     }
-                    if (!Add)
+                    if (!TooClose)
                     {
                         Streams[stream].Errors.Add(NewError);
                         Error_Counter += 1;
@@ -1904,16 +1904,16 @@ namespace DataStream
 
                 for (int i = 0; i < 10; i++)
                 {
-                    bool Add = false;
+                    bool TooClose = false;
                     int NewError = WayRND.Next(90, 1024 - 120);
-                    foreach (int TestP in Streams[stream].Errors)
+                    foreach (int OldError in Streams[stream].Errors)
                     {
-                        if ((NewError > (TestP - 30)) && (NewError < (TestP + 30)))
+                        if ((NewError > (OldError - 30)) && (NewError < (OldError + 30)))
                         {
-                            Add = true;
+                            TooClose = true;
                         }
                     }
-                    if (!Add)
+                    if (!TooClose)
                     {
                         Streams[stream].Errors.Add(NewError);
                         Error_Counter += 1;
@@ -1949,12 +1949,12 @@ namespace DataStream
                 for (int i = 1; i <= Current_Streams; i++)
                 {
                     float flow = RND.Next(-4, 4);
-                    int height = RND.Next(1, 7);
+                    int type = RND.Next(1, 7);
                     while (flow == Streams[i - 1].Flow)
                     {
                         flow = RND.Next(-4, 4);
                     }
-                    Streams[i] = new Stream(flow, height, Error_Death);
+                    Streams[i] = new Stream(flow, type, Error_Death);
                     Colour_Stream(i);
                 }
 
@@ -1978,12 +1978,12 @@ namespace DataStream
                     for (int i = 1; i <= Current_Streams; i++)
                     {
                         float flow = WayRND.Next(-4, 4);
-                        int height = WayRND.Next(1, 7);
+                        int type = WayRND.Next(1, 7);
                         while (flow == Streams[i - 1].Flow)
                         {
                             flow = WayRND.Next(-4, 4);
                         }
-                        Streams[i] = new Stream(flow, height, Error_Death);
+                        Streams[i] = new Stream(flow, type, Error_Death);
                         Colour_Stream(i);
 
                     }

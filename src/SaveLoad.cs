@@ -147,14 +147,14 @@ namespace DataStream
                 //Get the file path name
                 string FilePath = "Scores.sav";
 
-                XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
+                XmlSerializer Serializer = new XmlSerializer(typeof(SaveFile));
 
                 try
                 {
                     // The using block closes the file even when it cannot be written.
                     using (System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Create))
                     {
-                        Silica.Serialize(File, Scores);
+                        Serializer.Serialize(File, Scores);
                     }
                 }
                 catch
@@ -206,12 +206,12 @@ namespace DataStream
                 {
                     if (Container.FileExists(FilePath))
                     {
-                        XmlSerializer Silica = new XmlSerializer(typeof(SaveFile));
+                        XmlSerializer Serializer = new XmlSerializer(typeof(SaveFile));
 
                         // Read the data from the file. The using block closes it even when it cannot be read.
                         using (System.IO.Stream File = Container.OpenFile(FilePath, FileMode.Open))
                         {
-                            Scores = (SaveFile)Silica.Deserialize(File);
+                            Scores = (SaveFile)Serializer.Deserialize(File);
                         }
                     }
                 }
