@@ -479,7 +479,7 @@ namespace DataStream
                             }
                             break;
                         case GameMode.Waypoint:
-                            if (Combo > Const_Unpausetimer / 10)
+                            if (Combo > 10)
                             {
                                 SBatch.DrawString(Font_Combo, Combo.ToString(), new Vector2(200, 150), Color.Blue);
                             }
@@ -538,7 +538,7 @@ namespace DataStream
                         case GameMode.Glitcher:
                             SBatch.DrawString(Font_Menu_Large, "SCORE:" + score.ToString(), new Vector2(150, 600), Color.Red);
                             SBatch.DrawString(Font_Combo, Combo.ToString(), new Vector2(903 - Font_Combo.MeasureString(Combo.ToString()).X / 2, 553), Color.DarkRed);
-                            if (Combo > Const_Unpausetimer / 10)
+                            if (Combo > 10)
                             {
                                 SBatch.DrawString(Font_Combo, Combo.ToString(), new Vector2(900 - Font_Combo.MeasureString(Combo.ToString()).X / 2, 550), Color.White);
                             }
@@ -825,14 +825,14 @@ namespace DataStream
                                 {
                                     Streams[Special_Channel].Is_Special = false;
                                     Special_Channel = 0;
-                                    Special_Timer = 100 * RND.Next(1, Combo + 1);
+                                    Special_Timer = Const_SpecialTimer * RND.Next(1, Combo + 1);
                                 }
                             }
                             if (Special_Timer <= 0)
                             {
                                 Special_Channel = RND.Next(Current_Streams) + 1;
                                 Streams[Special_Channel].Is_Special = true;
-                                Special_Timer = 100;
+                                Special_Timer = Const_SpecialTimer;
                             }
                             else
                             {
@@ -858,7 +858,7 @@ namespace DataStream
                                         Special_Channel = 0;
                                         if (Game_Mode == GameMode.Corruption)
                                         {
-                                            Special_Timer = Const_Unpausetimer;
+                                            Special_Timer = Const_SpecialTimer;
                                         }
                                         else
                                         {
@@ -868,7 +868,7 @@ namespace DataStream
                                             {
                                                 if (Game_Mode == GameMode.FlowRider)
                                                 {
-                                                    Special_Timer = Const_Unpausetimer/100;
+                                                    Special_Timer = 1;
                                                 }
                                             }
                                             
@@ -886,13 +886,13 @@ namespace DataStream
                                         }
 
                                         Streams[Special_Channel].Is_Special = true;
-                                        Special_Timer = 100;
+                                        Special_Timer = Const_SpecialTimer;
                                     }
                                     else
                                     {
                                         Special_Channel = 1;
                                         Streams[Special_Channel].Is_Special = true;
-                                        Special_Timer = 100;
+                                        Special_Timer = Const_SpecialTimer;
                                     }
                                     if(Game_Mode == GameMode.FlowRider)
                                     {
@@ -958,7 +958,7 @@ namespace DataStream
                                         if (Error_Counter >= Current_Streams + Difficulty_Offset && Error_Timer <= 0)
                                         {
                                             Error_Override++;
-                                            Error_Timer = Const_Unpausetimer / 2;
+                                            Error_Timer = 50;
                                             if (Error_Override > 2)
                                             {
                                                 AddError();
@@ -983,17 +983,17 @@ namespace DataStream
                         }
 
                         //add a new stream if the player has touched the 5 runs in a row
-                        if (Game_Mode == GameMode.Arcade && Row_Points > 5 * NewLineCost && Current_Streams < Const_MaxStreams)
+                        if (Game_Mode == GameMode.Arcade && Row_Points > Const_NewChannelCost * NewLineCost && Current_Streams < Const_MaxStreams)
                         {
                             AddChannel();
-                            Row_Points -= 5 * NewLineCost;
+                            Row_Points -= Const_NewChannelCost * NewLineCost;
                             NewLineCost++;
                             Difficulty_Offset += 1;
                             Screen.SoundEngine.Play(SFX.Arcade_AddLine);
                         }
                         else
                         {
-                            if (Game_Mode == GameMode.Corruption && Row_Points > 5 + NewLineCost)
+                            if (Game_Mode == GameMode.Corruption && Row_Points > Const_NewChannelCost + NewLineCost)
                             {
                                 if (Player_Stream == Current_Streams)
                                 {
@@ -1016,7 +1016,7 @@ namespace DataStream
                                         NewWave();
                                     }
                                 }
-                                Row_Points -= 5 + NewLineCost;
+                                Row_Points -= Const_NewChannelCost + NewLineCost;
                                 Screen.SoundEngine.Play(SFX.Corruption_Close);
                             }
                         }
@@ -1236,7 +1236,7 @@ namespace DataStream
                                         {
                                             Combo_Points++;
                                             Screen.SoundEngine.Play(SFX.Frogger_Error);
-                                            if (Combo_Points > Const_Unpausetimer / 10 - 1)
+                                            if (Combo_Points > 9)
                                             {
                                                 Combo_Points -= 10;
                                                 if (Current_Streams < Const_MaxStreams)
@@ -1576,7 +1576,7 @@ namespace DataStream
             Error_Override = 0;
             Error_Counter = 0;
             Counter = Const_Unpausetimer;
-            Special_Timer = Const_Unpausetimer;
+            Special_Timer = Const_SpecialTimer;
             Game_State = GameState.Waiting_To_Begin;
             HTP_CurCount = 0;
             Set_HTP(Mode);
@@ -1593,7 +1593,7 @@ namespace DataStream
                     ComboFull = 255;
 
                     NewLineCost = 1;
-                    Error_Timer = Const_Unpausetimer * 3;
+                    Error_Timer = 300;
                     Difficulty_Offset = -10;
                     Colour_Player = Color.Yellow;
 
@@ -1633,7 +1633,7 @@ namespace DataStream
                     Colour_Stream(0);
 
                     NewLineCost = 1;
-                    Error_Timer = Const_Unpausetimer * 3;
+                    Error_Timer = 300;
                     Difficulty_Offset = 0;
 
                     Colour_Player = Color.Yellow;
@@ -1669,7 +1669,7 @@ namespace DataStream
                     Colour_Stream(0);
 
                     NewLineCost = 0;
-                    Error_Timer = Const_Unpausetimer * 3;
+                    Error_Timer = 300;
                     Difficulty_Offset = 0;
 
                     Colour_Player = Color.White;
@@ -1705,7 +1705,7 @@ namespace DataStream
                     Colour_Stream(0);
 
                     NewLineCost = 0;
-                    Error_Timer = Const_Unpausetimer * 3;
+                    Error_Timer = 300;
                     Difficulty_Offset = 1;
 
                     Colour_Player = Color.Red;
@@ -1743,7 +1743,7 @@ namespace DataStream
                     Colour_Stream(0);
 
                     NewLineCost = 0;
-                    Error_Timer = Const_Unpausetimer * 3;
+                    Error_Timer = 300;
                     Difficulty_Offset = 0;
 
                     for (int i = 1; i <= Current_Streams; i++)
@@ -1778,7 +1778,7 @@ namespace DataStream
                     Game_State = GameState.Waiting_To_Begin;
 
                     NewLineCost = 0;
-                    Error_Timer = Const_Unpausetimer * 3;
+                    Error_Timer = 300;
                     Difficulty_Offset = 0;
 
                     Streams[6] = new Stream(0, 0, 0);
@@ -1812,7 +1812,7 @@ namespace DataStream
                 }
             }
             Special_Channel = 0;
-            Special_Timer = Const_Unpausetimer;
+            Special_Timer = Const_SpecialTimer;
 
             Error_Counter -= Streams[Channel].Errors.Count();
             Current_Streams--;
@@ -1944,7 +1944,7 @@ namespace DataStream
                 Error_Counter = 0;
                 Row_Points = 0;
                 Special_Channel = 0;
-                Special_Timer = Const_Unpausetimer;
+                Special_Timer = Const_SpecialTimer;
 
                 for (int i = 1; i <= Current_Streams; i++)
                 {
@@ -2639,7 +2639,7 @@ namespace DataStream
             }
             if (Name != null)
             {
-                if (Name.Length < Const_MaxStreams)
+                if (Name.Length < 20)
                 {
                     HNames[FinalPlace] = Name;
                     SaveScores();
