@@ -62,7 +62,7 @@ namespace DataStream
         {
             graphics = new GraphicsDeviceManager(this);
             Content.RootDirectory = "Content";
-            Components.Add(new Microsoft.Xna.Framework.GamerServices.GamerServicesComponent(this));
+            Components.Add(new GamerServicesComponent(this));
 
             // The screens centre their content on x 640, which assumes this 1280-wide buffer.
             graphics.PreferredBackBufferWidth = 1280;

@@ -55,7 +55,7 @@ namespace DataStream
         private string Guide_Text;
         private string[] Guide_Buttons;
         private int Guide_Focus;
-        private Microsoft.Xna.Framework.GamerServices.MessageBoxIcon Guide_Icon;
+        private MessageBoxIcon Guide_Icon;
         private AsyncCallback GuideCallback;
         /// <summary>
         /// holds the player's position on a potential new highscore list
@@ -145,11 +145,11 @@ namespace DataStream
         /// <summary>
         /// A random number generator
         /// </summary>
-        private System.Random RND = new Random();
+        private Random RND = new Random();
         /// <summary>
         /// A random number generator with set values used to ensure consistency in waypoint and flowrider
         /// </summary>
-        private System.Random WayRND;
+        private Random WayRND;
         /// <summary>
         /// Counts how many combo points we have
         /// </summary>
@@ -341,12 +341,12 @@ namespace DataStream
                     yPos = 320;
                     for (int i = 0; i < 5; i++)
                     {
-                        SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(650 - Font_Menu_Large.MeasureString(HNames[i].ToString()).X, yPos), Color.ForestGreen);
+                        SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(650 - Font_Menu_Large.MeasureString(HNames[i]).X, yPos), Color.ForestGreen);
                         SBatch.DrawString(Font_Menu_Large, HScores[i].ToString(), new Vector2(700, yPos), Color.ForestGreen);
                         //Set glowing names for 1st place
                         if (i == 0)
                         {
-                            SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i].ToString()).X, yPos + 2), Color.Gold);
+                            SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i]).X, yPos + 2), Color.Gold);
                             SBatch.DrawString(Font_Menu_Large, HScores[i].ToString(), new Vector2(702, yPos + 2), Color.Gold);
                         }
                         else
@@ -354,7 +354,7 @@ namespace DataStream
                             //Set developer names
                             if (HNames[i] == "DRANORIX Entertainment")
                             {
-                                SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i].ToString()).X, yPos + 2), Color.DarkBlue);
+                                SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i]).X, yPos + 2), Color.DarkBlue);
                                 SBatch.DrawString(Font_Menu_Large, HScores[i].ToString(), new Vector2(702, yPos + 2), Color.DarkBlue);
                             }
                             else
@@ -362,15 +362,15 @@ namespace DataStream
                                 //set new player names
                                 if (HNames[i] == "<New Entry>")
                                 {
-                                    SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(654 - Font_Menu_Large.MeasureString(HNames[i].ToString()).X, yPos + 4), Color.ForestGreen);
+                                    SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(654 - Font_Menu_Large.MeasureString(HNames[i]).X, yPos + 4), Color.ForestGreen);
                                     SBatch.DrawString(Font_Menu_Large, HScores[i].ToString(), new Vector2(704, yPos + 4), Color.ForestGreen);
-                                    SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i].ToString()).X, yPos + 2), Color.Blue);
+                                    SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i]).X, yPos + 2), Color.Blue);
                                     SBatch.DrawString(Font_Menu_Large, HScores[i].ToString(), new Vector2(702, yPos + 2), Color.Blue);
                                 }
                                 else
                                 {
                                     // set boring names
-                                    SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i].ToString()).X, yPos + 2), Color.White);
+                                    SBatch.DrawString(Font_Menu_Large, HNames[i], new Vector2(652 - Font_Menu_Large.MeasureString(HNames[i]).X, yPos + 2), Color.White);
                                     SBatch.DrawString(Font_Menu_Large, HScores[i].ToString(), new Vector2(702, yPos + 2), Color.White);
                                 }
                             }
@@ -391,11 +391,11 @@ namespace DataStream
                         Prompt = "Press A to QUIT in shame";
                     }
 
-                    SBatch.DrawString(Font_Menu_Large, Display, new Vector2(638 - Font_Menu_Large.MeasureString(Display.ToString()).X / 2, yPos - 4), Color.DarkRed);
-                    SBatch.DrawString(Font_Menu_Large, Display, new Vector2(642 - Font_Menu_Large.MeasureString(Display.ToString()).X / 2, yPos - 2), Color.Red);
+                    SBatch.DrawString(Font_Menu_Large, Display, new Vector2(638 - Font_Menu_Large.MeasureString(Display).X / 2, yPos - 4), Color.DarkRed);
+                    SBatch.DrawString(Font_Menu_Large, Display, new Vector2(642 - Font_Menu_Large.MeasureString(Display).X / 2, yPos - 2), Color.Red);
                     yPos += 30;
-                    SBatch.DrawString(Font_Menu_Large, Prompt, new Vector2(638 - Font_Menu_Large.MeasureString(Prompt.ToString()).X / 2, yPos + 2), Color.ForestGreen);
-                    SBatch.DrawString(Font_Menu_Large, Prompt, new Vector2(642 - Font_Menu_Large.MeasureString(Prompt.ToString()).X / 2, yPos + 0), Color.LawnGreen);
+                    SBatch.DrawString(Font_Menu_Large, Prompt, new Vector2(638 - Font_Menu_Large.MeasureString(Prompt).X / 2, yPos + 2), Color.ForestGreen);
+                    SBatch.DrawString(Font_Menu_Large, Prompt, new Vector2(642 - Font_Menu_Large.MeasureString(Prompt).X / 2, yPos + 0), Color.LawnGreen);
                     break;
                 case GameState.Waiting_To_Begin:
                     SBatch.Draw(DrawPic, new Rectangle(128, 72, 1024, 576), new Color(Screen_Alpha, Screen_Alpha, Screen_Alpha, Screen_Alpha));
@@ -593,7 +593,6 @@ namespace DataStream
                     }
                     break;
                 case GameState.HowToPlay:
-                    SpriteFont SF = Font_Score;
                     SBatch.Draw(Blank, new Rectangle(128, 272, 1024, 376), new Color(34, 139, 34, 200));
                     SBatch.Draw(Logo, new Rectangle(512 - Logo.Width / 2, 180 - Logo.Height / 2, Logo.Width, Logo.Height), Color.White);
                     SBatch.DrawString(Font_Menu_Large, "DATA STREAM Y2K600", new Vector2(430, 190), Color.ForestGreen);
@@ -611,18 +610,18 @@ namespace DataStream
                     SBatch.DrawString(Font_Menu_Large, " Up/Down", new Vector2(900, 190), Color.White);
                     SBatch.DrawString(Font_Menu_Large, "for more", new Vector2(900, 225), Color.White);
                     SBatch.DrawString(Font_Menu_Small, Text, new Vector2(630 - Font_Menu_Small.MeasureString(Text).X / 2, 240), Color.White);
-                    SBatch.DrawString(SF, HTP_Strings[0], new Vector2(623 - (int)(SF.MeasureString(HTP_Strings[0]).X / 2), 278), Color.Black);
-                    SBatch.DrawString(SF, HTP_Strings[0], new Vector2(623 - (int)(SF.MeasureString(HTP_Strings[0]).X / 2), 282), Color.Black);
-                    SBatch.DrawString(SF, HTP_Strings[0], new Vector2(625 - (int)(SF.MeasureString(HTP_Strings[0]).X / 2), 278), Color.Black);
-                    SBatch.DrawString(SF, HTP_Strings[0], new Vector2(625 - (int)(SF.MeasureString(HTP_Strings[0]).X / 2), 282), Color.Black);
-                    SBatch.DrawString(SF, HTP_Strings[0], new Vector2(624 - (int)(SF.MeasureString(HTP_Strings[0]).X / 2), 280), Color.Red);
+                    SBatch.DrawString(Font_Score, HTP_Strings[0], new Vector2(623 - (int)(Font_Score.MeasureString(HTP_Strings[0]).X / 2), 278), Color.Black);
+                    SBatch.DrawString(Font_Score, HTP_Strings[0], new Vector2(623 - (int)(Font_Score.MeasureString(HTP_Strings[0]).X / 2), 282), Color.Black);
+                    SBatch.DrawString(Font_Score, HTP_Strings[0], new Vector2(625 - (int)(Font_Score.MeasureString(HTP_Strings[0]).X / 2), 278), Color.Black);
+                    SBatch.DrawString(Font_Score, HTP_Strings[0], new Vector2(625 - (int)(Font_Score.MeasureString(HTP_Strings[0]).X / 2), 282), Color.Black);
+                    SBatch.DrawString(Font_Score, HTP_Strings[0], new Vector2(624 - (int)(Font_Score.MeasureString(HTP_Strings[0]).X / 2), 280), Color.Red);
                     for (int i = 1; i < 14; i++)
                     {
-                        SBatch.DrawString(SF, HTP_Strings[HTP_CurCount + i], new Vector2(633 - (int)(SF.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 278 + (int)(SF.MeasureString(".").Y / 2) * i), Color.Black);
-                        SBatch.DrawString(SF, HTP_Strings[HTP_CurCount + i], new Vector2(633 - (int)(SF.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 282 + (int)(SF.MeasureString(".").Y / 2) * i), Color.Black);
-                        SBatch.DrawString(SF, HTP_Strings[HTP_CurCount + i], new Vector2(635 - (int)(SF.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 278 + (int)(SF.MeasureString(".").Y / 2) * i), Color.Black);
-                        SBatch.DrawString(SF, HTP_Strings[HTP_CurCount + i], new Vector2(635 - (int)(SF.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 282 + (int)(SF.MeasureString(".").Y / 2) * i), Color.Black);
-                        SBatch.DrawString(SF, HTP_Strings[HTP_CurCount + i], new Vector2(634 - (int)(SF.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 280 + (int)(SF.MeasureString(".").Y / 2) * i), Color.LightGray);
+                        SBatch.DrawString(Font_Score, HTP_Strings[HTP_CurCount + i], new Vector2(633 - (int)(Font_Score.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 278 + (int)(Font_Score.MeasureString(".").Y / 2) * i), Color.Black);
+                        SBatch.DrawString(Font_Score, HTP_Strings[HTP_CurCount + i], new Vector2(633 - (int)(Font_Score.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 282 + (int)(Font_Score.MeasureString(".").Y / 2) * i), Color.Black);
+                        SBatch.DrawString(Font_Score, HTP_Strings[HTP_CurCount + i], new Vector2(635 - (int)(Font_Score.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 278 + (int)(Font_Score.MeasureString(".").Y / 2) * i), Color.Black);
+                        SBatch.DrawString(Font_Score, HTP_Strings[HTP_CurCount + i], new Vector2(635 - (int)(Font_Score.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 282 + (int)(Font_Score.MeasureString(".").Y / 2) * i), Color.Black);
+                        SBatch.DrawString(Font_Score, HTP_Strings[HTP_CurCount + i], new Vector2(634 - (int)(Font_Score.MeasureString(HTP_Strings[HTP_CurCount + i]).X / 2), 280 + (int)(Font_Score.MeasureString(".").Y / 2) * i), Color.LightGray);
                     }
                     break;
             }
@@ -637,7 +636,7 @@ namespace DataStream
             {
                 ydiff += (int)Streams[i].StreamHeight;
             }
-            RenderTarget2D RTarg = new RenderTarget2D(Graphics_Device, 1024, ydiff, true, Microsoft.Xna.Framework.Graphics.SurfaceFormat.Color, Microsoft.Xna.Framework.Graphics.DepthFormat.Depth24);
+            RenderTarget2D RTarg = new RenderTarget2D(Graphics_Device, 1024, ydiff, true, SurfaceFormat.Color, DepthFormat.Depth24);
             Graphics_Device.SetRenderTarget(RTarg);
             SpriteBatch SPB = new SpriteBatch(Graphics_Device);
             Graphics_Device.Clear(Color.Transparent);
@@ -1150,7 +1149,7 @@ namespace DataStream
                                 {
                                     if (Game_Mode == GameMode.Corruption)
                                     {
-                                        Error_Counter -= Streams[i].Errors.Count();
+                                        Error_Counter -= Streams[i].Errors.Count;
                                         Streams[i].Errors.Clear();
                                         Difficulty_Offset++;
                                         Streams[i].Stream_Alive = true;
@@ -1403,7 +1402,7 @@ namespace DataStream
                         }
                         break;
                     case GameState.Paused:
-                        if (Controller.IsPressed(@"Move_Up", PlayerOne))
+                        if (Controller.IsPressed("Move_Up", PlayerOne))
                         {
                             Menu_Selected--;
                             if (Menu_Selected < 0)
@@ -1413,7 +1412,7 @@ namespace DataStream
                         }
                         else
                         {
-                            if (Controller.IsPressed(@"Move_Down", PlayerOne))
+                            if (Controller.IsPressed("Move_Down", PlayerOne))
                             {
                                 Menu_Selected++;
                                 if (Menu_Selected > 3)
@@ -1814,7 +1813,7 @@ namespace DataStream
             Special_Channel = 0;
             Special_Timer = Const_SpecialTimer;
 
-            Error_Counter -= Streams[Channel].Errors.Count();
+            Error_Counter -= Streams[Channel].Errors.Count;
             Current_Streams--;
             for (int i = Channel; i <= Current_Streams; i++)
             {
@@ -1831,7 +1830,7 @@ namespace DataStream
             if ((Game_Mode == GameMode.ArcadeEasy) || (Game_Mode == GameMode.Arcade))
             {
                 Current_Streams++;
-                System.Random RND = new Random();
+                Random RND = new Random();
 
                 float flow = RND.Next(-4, 4);
                 int type = RND.Next(1, 7);
@@ -2024,7 +2023,7 @@ namespace DataStream
                         }
                         if (Streams[6].Flow > 3)
                         {
-                            int Obs = Streams[6].Obstacles.Count();
+                            int Obs = Streams[6].Obstacles.Count;
                             if (Obs < 5)
                             {
                                 Obs++;

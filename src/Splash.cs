@@ -31,7 +31,7 @@ namespace DataStream
             : base(ScreenEvent)
         {
             SoundEngine = new crescendo();
-            SoundEngine.Play(DataStream.crescendo.Music.Title,false);
+            SoundEngine.Play(crescendo.Music.Title,false);
             Graphics_Device = Grafx;
             DRANORIXSplash = Content_Manager.Load<Texture2D>("Graphics//RBGlogo");
             Tordatro_Logo = Content_Manager.Load<Texture2D>("Graphics//Tordatro logo");

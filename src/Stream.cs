@@ -196,7 +196,7 @@ namespace DataStream
             }
             else
             {
-                StreamHeight -= 1 * (Time.ElapsedGameTime.Milliseconds);
+                StreamHeight -= Time.ElapsedGameTime.Milliseconds;
 
                 NeededColor = new Color(0, 0, 0);
             }
