@@ -77,12 +77,12 @@ namespace DataStream
         {
             // 640 is half the 1280 back buffer width, so subtracting half the logo width centres
             // it.
-            SBatch.Draw(Logo, new Rectangle(640 - Logo.Width / 2, (256 - Logo.Height / 2) - 4, Logo.Width, Logo.Height), new Color(255, 255, 255, 255));
+            SBatch.Draw(Logo, new Rectangle(640 - Logo.Width / 2, (256 - Logo.Height / 2) - 4, Logo.Width, Logo.Height), Color.White);
             // The title is drawn three times, each copy 2 pixels right of and 2 pixels above the
             // last, which gives a layered shadow.
-            SBatch.DrawString(Text, "DATA STREAM Y2K600", new Vector2(558, 262), new Color(34, 139, 34, 255));
-            SBatch.DrawString(Text, "DATA STREAM Y2K600", new Vector2(560, 260), new Color(139, 0, 0, 255));
-            SBatch.DrawString(Text, "DATA STREAM Y2K600", new Vector2(562, 258), new Color(255, 0, 0, 255));
+            SBatch.DrawString(Text, "DATA STREAM Y2K600", new Vector2(558, 262), Color.ForestGreen);
+            SBatch.DrawString(Text, "DATA STREAM Y2K600", new Vector2(560, 260), Color.DarkRed);
+            SBatch.DrawString(Text, "DATA STREAM Y2K600", new Vector2(562, 258), Color.Red);
             
             SBatch.DrawString(MenuFont, Message[0], new Vector2(640 - MenuFont.MeasureString(Message[0]).X / 2, 350), Color.White);
             SBatch.DrawString(MenuFont, Message[1], new Vector2(640 - MenuFont.MeasureString(Message[1]).X / 2, 400), Color.White);

@@ -650,17 +650,17 @@ namespace DataStream
                 //draw all errors in that stream
                 foreach (int x in Streams[i].Errors)
                 {
-                    SPB.Draw(Blank, new Rectangle(x, currentY, 30, (int)Streams[i].StreamHeight), Streams[i].Colour_Error);
+                    SPB.Draw(Blank, new Rectangle(x, currentY, Stream.ObstacleWidth, (int)Streams[i].StreamHeight), Streams[i].Colour_Error);
                 }
                 //Draw all obstacles in that stream
                 foreach (float x in Streams[i].Obstacles)
                 {
-                    SPB.Draw(Blank, new Rectangle((int)x, currentY, 30, (int)Streams[i].StreamHeight), Streams[i].Colour_Block);
+                    SPB.Draw(Blank, new Rectangle((int)x, currentY, Stream.ObstacleWidth, (int)Streams[i].StreamHeight), Streams[i].Colour_Block);
                 }
                 //draw the player on this stream, if it's there
                 if (Streams[i].PlayerHere == true)
                 {
-                    SPB.Draw(Blank, new Rectangle((int)Streams[i].PlayerPos, currentY, 30, (int)Streams[i].StreamHeight), Colour_Player);
+                    SPB.Draw(Blank, new Rectangle((int)Streams[i].PlayerPos, currentY, Stream.ObstacleWidth, (int)Streams[i].StreamHeight), Colour_Player);
                 }
                 //move down the screen
                 currentY += (int)Streams[i].StreamHeight;
@@ -1873,7 +1873,7 @@ namespace DataStream
                     int NewError = RND.Next(90, 1024 - 120);
                     foreach (int OldError in Streams[stream].Errors)
                     {
-                        if ((NewError > (OldError - 30)) && (NewError < (OldError + 30)))
+                        if ((NewError > (OldError - Stream.ObstacleWidth)) && (NewError < (OldError + Stream.ObstacleWidth)))
                         {
                             TooClose = true;
                         }
@@ -1907,7 +1907,7 @@ namespace DataStream
                     int NewError = WayRND.Next(90, 1024 - 120);
                     foreach (int OldError in Streams[stream].Errors)
                     {
-                        if ((NewError > (OldError - 30)) && (NewError < (OldError + 30)))
+                        if ((NewError > (OldError - Stream.ObstacleWidth)) && (NewError < (OldError + Stream.ObstacleWidth)))
                         {
                             TooClose = true;
                         }

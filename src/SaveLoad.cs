@@ -55,11 +55,11 @@ namespace DataStream
             {
                 Dots += " .";
             }
-            SBatch.Draw(Logo, new Rectangle(512 - Logo.Width / 2, 180 - Logo.Height / 2, Logo.Width, Logo.Height), new Color(255,255,255,255));
+            SBatch.Draw(Logo, new Rectangle(512 - Logo.Width / 2, 180 - Logo.Height / 2, Logo.Width, Logo.Height), Color.White);
 
-            SBatch.DrawString(Font, "DATA STREAM Y2K600", new Vector2(430, 190), new Color(34, 139, 34, 255));
-            SBatch.DrawString(Font, "DATA STREAM Y2K600", new Vector2(432, 188), new Color(139, 0, 0, 255));
-            SBatch.DrawString(Font, "DATA STREAM Y2K600", new Vector2(434, 186), new Color(255, 0, 0, 255));
+            SBatch.DrawString(Font, "DATA STREAM Y2K600", new Vector2(430, 190), Color.ForestGreen);
+            SBatch.DrawString(Font, "DATA STREAM Y2K600", new Vector2(432, 188), Color.DarkRed);
+            SBatch.DrawString(Font, "DATA STREAM Y2K600", new Vector2(434, 186), Color.Red);
 
             
             SBatch.DrawString(Font, Dots, new Vector2(612 - Font.MeasureString(Text).X / 2, 350 - Font.MeasureString(Text).Y / 2), Color.Black);

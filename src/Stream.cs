@@ -34,7 +34,7 @@ namespace DataStream
         private int ToKill = -999;
         private int Kill_Counter = 0;
 
-        public Color Colour_Blank = new Color(0, 0, 0);
+        public Color Colour_Blank = Color.Black;
         public Color Colour_Block = new Color(0, 0, 200);
         public Color Colour_Error = new Color(200, 200, 0);
         public Color Colour_Special = new Color(200, 200, 200);
@@ -80,20 +80,20 @@ namespace DataStream
             if (FlowType == (int)StreamType.Even2)
             {
                 Obstacles.Add(-ObstacleWidth);
-                Obstacles.Add(ObstacleWidth + (TitleScreen.Stream_Width - ObstacleWidth) / 2);
+                Obstacles.Add(ObstacleWidth + MaxPosition / 2);
             }
             if (FlowType == (int)StreamType.Even3)
             {
                 for (int I = 0; I < 3; I++)
                 {
-                    Obstacles.Add(-ObstacleWidth + ((TitleScreen.Stream_Width - ObstacleWidth) / 3) * I);
+                    Obstacles.Add(-ObstacleWidth + (MaxPosition / 3) * I);
                 }
             }
             if (FlowType == (int)StreamType.Even4)
             {
                 for (int I = 0; I < 4; I++)
                 {
-                    Obstacles.Add(-ObstacleWidth + ((TitleScreen.Stream_Width - ObstacleWidth) / 4) * I);
+                    Obstacles.Add(-ObstacleWidth + (MaxPosition / 4) * I);
                 }
             }
             if (FlowType == (int)StreamType.Clusters)
@@ -101,9 +101,9 @@ namespace DataStream
                 Obstacles.Add(-ObstacleWidth);
                 Obstacles.Add(0 * ObstacleWidth);
                 Obstacles.Add(1 * ObstacleWidth);
-                Obstacles.Add((TitleScreen.Stream_Width - ObstacleWidth) / 2 - ObstacleWidth);
-                Obstacles.Add((TitleScreen.Stream_Width - ObstacleWidth) / 2);
-                Obstacles.Add((TitleScreen.Stream_Width - ObstacleWidth) / 2 + ObstacleWidth);
+                Obstacles.Add(MaxPosition / 2 - ObstacleWidth);
+                Obstacles.Add(MaxPosition / 2);
+                Obstacles.Add(MaxPosition / 2 + ObstacleWidth);
             }
             if (FlowType == (int)StreamType.HalfFull)
             {
@@ -114,7 +114,7 @@ namespace DataStream
             }
             if (FlowType == (int)StreamType.HalfClusters)
             {
-                for (int I = ObstacleWidth * 2; I < (TitleScreen.Stream_Width - ObstacleWidth) / 2; I += ObstacleWidth)
+                for (int I = ObstacleWidth * 2; I < MaxPosition / 2; I += ObstacleWidth)
                 {
                     Obstacles.Add(I);
                 }
@@ -188,9 +188,9 @@ namespace DataStream
                     {
                         PlayerPos = 0;
                     }
-                    else if (PlayerPos > TitleScreen.Stream_Width - ObstacleWidth)
+                    else if (PlayerPos > MaxPosition)
                     {
-                        PlayerPos = TitleScreen.Stream_Width - ObstacleWidth;
+                        PlayerPos = MaxPosition;
                     }
                 }
             }
@@ -198,7 +198,7 @@ namespace DataStream
             {
                 StreamHeight -= Time.ElapsedGameTime.Milliseconds;
 
-                NeededColor = new Color(0, 0, 0);
+                NeededColor = Color.Black;
             }
 
             if (Colour_DrawColor != NeededColor)
