@@ -8,7 +8,7 @@ using Xunit;
 namespace DataStream.Tests
 {
     /// <summary>
-    /// The rules the jobs rest on.
+    /// The rules that the player's actions rest on.
     /// </summary>
     public class Rules
     {

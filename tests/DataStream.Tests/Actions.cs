@@ -11,7 +11,7 @@ namespace DataStream.Tests
     /// <summary>
     /// One test for each thing a player does, through the program as it starts.
     /// </summary>
-    public class Jobs
+    public class Actions
     {
         static string State(Player P)
         {
